@@ -98,6 +98,7 @@ namespace camera
 
             try
             {
+                await MqttComm.instance.connect();
             }
             finally
             {
@@ -447,7 +448,9 @@ namespace camera
                 // the same file.
                 picName = now.ToString("yyyyMMdd_HHmmss") + ".jpg";
                 string file = pictureFolder + "\\" + picName;
-                pictureBoxPhoto.Image.Save(file);
+                // Written through a FileStream: Mono hands a file name to the native GDI+, which
+                // takes the backslashes as part of the name.
+                using (FileStream stream = File.Create(file)) pictureBoxPhoto.Image.Save(stream, ImageFormat.Jpeg);
                 labelSaveInfo.Text = "已保存:" + file;
             }
             catch (Exception ex)
@@ -509,7 +512,7 @@ namespace camera
             {
                 // Opens Explorer with the last saved file highlighted; before any save it opens
                 // the folder itself.
-                System.Diagnostics.Process.Start("Explorer", "/select," + pictureFolder + "\\" + picName);
+                System.Diagnostics.Process.Start("Explorer", "/select,\"" + pictureFolder + "\\" + picName + "\"");
             }
             else
             {

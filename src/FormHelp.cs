@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace camera
+{
+    public partial class FormHelp : Form
+    {
+        public FormHelp()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -31,6 +31,16 @@ namespace camera
         DevControl devControl;
         volatile bool running;
         TcpClient client;
+        static string imageHost;
+        static int imagePort;
+
+        static CameraSocket()
+        {
+            // Read before the first MQTT message: under Mono, the first HttpUtility call puts
+            // System.Web's configuration in place, and AppSettings reads nothing after that.
+            imageHost = ConfigurationManager.AppSettings["imageHost"];
+            imagePort = int.Parse(ConfigurationManager.AppSettings["imagePort"]);
+        }
 
         public CameraSocket(DevControl devControl)
         {
@@ -55,8 +65,7 @@ namespace camera
             {
                 try
                 {
-                    string host = DevControl.lanIp != null ? DevControl.lanIp : ConfigurationManager.AppSettings["imageHost"];
-                    client = new TcpClient(host, int.Parse(ConfigurationManager.AppSettings["imagePort"]));
+                    client = new TcpClient(DevControl.lanIp != null ? DevControl.lanIp : imageHost, imagePort);
                     using (BinaryReader reader = new BinaryReader(client.GetStream()))
                     {
                         while (running)

@@ -120,6 +120,9 @@ namespace tests
                 form.Close();
                 return null;
             });
+            // Closing the window stops the image socket.
+            images.ReadTimeout = 5000;
+            Assert.Equal(0, images.Read(new byte[1], 0, 1));
             phone.Disconnect();
             server.Stop();
         }
@@ -148,23 +151,6 @@ namespace tests
             Assert.Equal(300, DevControl.PIC_WIDTH);
             Assert.Equal(400, DevControl.PIC_HEIGHT);
             Assert.Equal(app.host, DevControl.lanIp);
-        }
-
-        [Fact]
-        public void stopClosesTheImageSocket()
-        {
-            DevControl other = (DevControl)app.ui(() => new DevControl());
-            app.ui(() =>
-            {
-                other.start();
-                return null;
-            });
-            using (TcpClient accepted = app.server.AcceptTcpClient())
-            {
-                other.stop();
-                accepted.ReceiveTimeout = 5000;
-                Assert.Equal(0, accepted.GetStream().Read(new byte[1], 0, 1));
-            }
         }
 
         [Fact]

@@ -123,25 +123,28 @@ namespace camera
                     // top edge yields 0 and draws no marker.
                     if (afXPercent != 0 && afYPercent != 0)
                     {
-                        Graphics g = Graphics.FromImage(receiveImage);
-                        Pen blue = new Pen(Color.Blue, 1);
-                        Pen red = new Pen(Color.Red, 1);
-                        int radius = ((int)pic_type == 0) ? 250 : 35;
-                        // Drawn into the frame bitmap itself; Math.Max keeps the top-left corner
-                        // from going negative near the edges.
-                        g.DrawRectangle(blue, Math.Max(receiveImage.Width * afXPercent - radius, 0), Math.Max(receiveImage.Height * afYPercent - radius, 0), (float)radius * 2, (float)radius * 2);
+                        using (Graphics g = Graphics.FromImage(receiveImage))
+                        using (Pen blue = new Pen(Color.Blue, 1))
+                        using (Pen red = new Pen(Color.Red, 1))
+                        {
+                            int radius = ((int)pic_type == 0) ? 250 : 35;
+                            // Drawn into the frame bitmap itself; Math.Max keeps the top-left corner
+                            // from going negative near the edges.
+                            g.DrawRectangle(blue, Math.Max(receiveImage.Width * afXPercent - radius, 0), Math.Max(receiveImage.Height * afYPercent - radius, 0), (float)radius * 2, (float)radius * 2);
+                        }
                     }
 
                 }
+                // The frame it replaces is disposed as it leaves its box.
                 if (pic_type == PIC_TYPE.PREVIEW_FULL)
                 {
-                    pictureBoxVideo.Image = receiveImage;
+                    using (pictureBoxVideo.Image) pictureBoxVideo.Image = receiveImage;
                 }
                 else
                 {
-                    pictureBoxPhoto.Image = receiveImage;
+                    using (pictureBoxPhoto.Image) pictureBoxPhoto.Image = receiveImage;
                     imageTime = DateTime.Now;
-                    // Measured from requestTime, which only a single click on the preview sets.
+                    // Measured from requestTime, which a click on the preview or the shoot button sets.
                     labelWarn.Text = " 拍照成功(" + imageTime.Subtract(requestTime).TotalSeconds.ToString("f1") + "s)";
                     labelImageInfo.Text = receiveImage.Width.ToString() + "x" + receiveImage.Height.ToString() + "," + (imageSize / 1024) + "KB";
                 }
@@ -537,6 +540,7 @@ namespace camera
         private void pictureBoxTakePhoto_Click(object sender, EventArgs e)
         {
             MqttComm.instance.publishTakePhoto();
+            requestTime = DateTime.Now;
             labelWarn.Text = "...";
         }
 

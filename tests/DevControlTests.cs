@@ -217,9 +217,12 @@ namespace tests
             Assert.Equal(Color.DarkOrange, app.ui(() => upload.ForeColor));
             Assert.Equal(Color.Red, app.ui(() => down.ForeColor));
             Assert.EndsWith("(差)", (string)app.ui(() => total.Text));
+            Image first = (Image)app.ui(() => dev.pictureBoxVideo.Image);
 
             app.frame(PIC_TYPE.PREVIEW_FULL, 480, 640, 100, 0);
             app.until(() => dev.pictureBoxVideo.Image.Width == 480);
+            // The frame it replaced is disposed.
+            Assert.Throws<ArgumentException>(() => first.Width);
             Assert.Equal(new Size(360, 480), app.ui(() => dev.pictureBoxVideo.Size));
             Assert.Equal("0.1(优)", app.ui(() => upload.Text));
             Assert.Equal(Color.Green, app.ui(() => upload.ForeColor));

@@ -87,7 +87,7 @@ namespace camera
             // Ratio of the photo box's width to its height. With PIC_WIDTH 3000 and PIC_HEIGHT
             // 4000 in portrait, wh is 0.75 and a height of 861 gives a width of 645. Before
             // online() both are -1, which gives 1.
-            float wh = landscape ? (float)PIC_HEIGHT / (float)PIC_WIDTH : (float)PIC_WIDTH / (float)PIC_HEIGHT;
+            float wh = landscape ? (float)PIC_HEIGHT / PIC_WIDTH : (float)PIC_WIDTH / PIC_HEIGHT;
             pictureBoxPhoto.Width = (int)(pictureBoxPhoto.Height * wh);
             pictureBoxPhoto.SizeMode = PictureBoxSizeMode.Zoom;
         }
@@ -127,10 +127,10 @@ namespace camera
                         using (Pen blue = new Pen(Color.Blue, 1))
                         using (Pen red = new Pen(Color.Red, 1))
                         {
-                            int radius = ((int)pic_type == 0) ? 250 : 35;
+                            int radius = pic_type == PIC_TYPE.PHOTO ? 250 : 35;
                             // Drawn into the frame bitmap itself; Math.Max keeps the top-left corner
                             // from going negative near the edges.
-                            g.DrawRectangle(blue, Math.Max(receiveImage.Width * afXPercent - radius, 0), Math.Max(receiveImage.Height * afYPercent - radius, 0), (float)radius * 2, (float)radius * 2);
+                            g.DrawRectangle(blue, Math.Max(receiveImage.Width * afXPercent - radius, 0), Math.Max(receiveImage.Height * afYPercent - radius, 0), radius * 2, radius * 2);
                         }
                     }
 
@@ -478,8 +478,8 @@ namespace camera
             MouseEventArgs me = (MouseEventArgs)e;
             // Stored as fractions of the box, e.g. a click at (180, 240) in 360x480 gives 0.5 and
             // 0.5, so the device can map them to its own resolution.
-            afXPercent = ((float)me.X) / ((float)pictureBoxVideo.Width);
-            afYPercent = ((float)me.Y) / ((float)pictureBoxVideo.Height);
+            afXPercent = (float)me.X / pictureBoxVideo.Width;
+            afYPercent = (float)me.Y / pictureBoxVideo.Height;
 
             MqttComm.instance.publishAutoFocus(afXPercent, afYPercent, true);
         }
@@ -531,8 +531,8 @@ namespace camera
         private void pictureBoxVideo_Click(object sender, EventArgs e)
         {
             MouseEventArgs me = (MouseEventArgs)e;
-            afXPercent = ((float)me.X) / ((float)pictureBoxVideo.Width);
-            afYPercent = ((float)me.Y) / ((float)pictureBoxVideo.Height);
+            afXPercent = (float)me.X / pictureBoxVideo.Width;
+            afYPercent = (float)me.Y / pictureBoxVideo.Height;
             MqttComm.instance.publishAutoFocus(afXPercent, afYPercent, false);
             requestTime = DateTime.Now;
         }

@@ -172,10 +172,9 @@ namespace camera
 
         public void setLabelSts(Label label, Color color, string text)
         {
-            setLabelStsDelegate sLSD = new setLabelStsDelegate(setLabelStsAction);
             // Invoke runs on the UI thread and blocks the caller until the label is set. It needs
             // the control's handle to exist.
-            this.Invoke(sLSD, new object[3] { label, color, text });
+            this.Invoke(new setLabelStsDelegate(setLabelStsAction), new object[3] { label, color, text });
         }
 
         void setLabelStsAction(Label label, Color color, string text)
@@ -186,10 +185,9 @@ namespace camera
 
         public void showPhoneInfo(NameValueCollection nvc)
         {
-            ReceiveMqttMessage receiveDelegate = new ReceiveMqttMessage(receiveMqttMessage);
             // All MQTT-driven UI changes pass through here so that receiveMqttMessage always runs
             // on the UI thread.
-            this.Invoke(receiveDelegate, new object[1] { nvc });
+            this.Invoke(new ReceiveMqttMessage(receiveMqttMessage), new object[1] { nvc });
         }
 
         public void online(NameValueCollection nvc)
@@ -356,9 +354,8 @@ namespace camera
         }
         public void callFillImage(MemoryStream ms, double total, double upper, double down, PIC_TYPE pic_type)
         {
-            fillImageDelegate fillDelegate = new fillImageDelegate(fillImageAction);
             // Blocks the receiving thread until the frame has been decoded and shown.
-            this.Invoke(fillDelegate, new object[5] { ms, total, upper, down, pic_type });
+            this.Invoke(new fillImageDelegate(fillImageAction), new object[5] { ms, total, upper, down, pic_type });
         }
 
         void pictureBox1_MouseDown(object sender, MouseEventArgs e)

@@ -41,7 +41,7 @@ namespace camera
         Point mouseDownPoint;
         private bool isMove = false;
         private bool isMoveTool = false;
-        private ToolTip t = new ToolTip();
+        private ToolTip toolTip = new ToolTip();
         string picName;
         public DevControl()
         {
@@ -151,10 +151,10 @@ namespace camera
                 picCount++;
                 // Total uses the summed limits, 0.35 and 0.7. For example, a total of 0.5 shows
                 // "0.5(中)" in orange.
-                double[] tL = { 0.3, 0.6 }, dL = { 0.05, 0.10 };
-                setSpeedLabel(labelTotal, total, tL[0] + dL[0], tL[1] + dL[1]);
-                setSpeedLabel(labelUpload, upper, tL[0], tL[1]);
-                setSpeedLabel(labelDown, down, dL[0], dL[1]);
+                double[] uploadLimits = { 0.3, 0.6 }, downLimits = { 0.05, 0.10 };
+                setSpeedLabel(labelTotal, total, uploadLimits[0] + downLimits[0], uploadLimits[1] + downLimits[1]);
+                setSpeedLabel(labelUpload, upper, uploadLimits[0], uploadLimits[1]);
+                setSpeedLabel(labelDown, down, downLimits[0], downLimits[1]);
 
             }
             catch (Exception ex)
@@ -251,13 +251,13 @@ namespace camera
         {
             // type must be present, because the Equals calls below dereference it.
             String type = nvc.Get("type");
-            string seqStr = nvc.Get("id");
+            string idStr = nvc.Get("id");
             long id = 0;
-            if (seqStr != null)
+            if (idStr != null)
             {
                 try
                 {
-                    id = long.Parse(seqStr);
+                    id = long.Parse(idStr);
                 }
                 catch (Exception ex)
                 {
@@ -358,7 +358,7 @@ namespace camera
             this.Invoke(new fillImageDelegate(fillImageAction), new object[5] { ms, total, upper, down, pic_type });
         }
 
-        void pictureBox1_MouseDown(object sender, MouseEventArgs e)
+        void pictureBoxPhoto_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
@@ -396,10 +396,10 @@ namespace camera
             if (isMoveTool)
             {
 
-                int intReportPointOffSetX = Cursor.Position.X - mouseDownPoint.X;
-                int intReportPointOffSetY = Cursor.Position.Y - mouseDownPoint.Y;
-                int x = panelButtons.Location.X + intReportPointOffSetX;
-                int y = panelButtons.Location.Y + intReportPointOffSetY;
+                int offsetX = Cursor.Position.X - mouseDownPoint.X;
+                int offsetY = Cursor.Position.Y - mouseDownPoint.Y;
+                int x = panelButtons.Location.X + offsetX;
+                int y = panelButtons.Location.Y + offsetY;
 
                 panelButtons.Location = new Point(x, y);
                 // Reset after every move, so each event applies only the distance moved since the
@@ -550,15 +550,15 @@ namespace camera
         {
 
             Control ctrl = (Control)sender;
-            t.AutoPopDelay = 5000;
-            t.InitialDelay = 1000;
-            t.ReshowDelay = 500;
+            toolTip.AutoPopDelay = 5000;
+            toolTip.InitialDelay = 1000;
+            toolTip.ReshowDelay = 500;
 
             Point p = Control.MousePosition;
             int x = ctrl.PointToClient(p).X; // PointToClient计算指定客户端区域中指定坐标所表示的点。
             int y = ctrl.PointToClient(p).Y; // PointToClient的参数也为Point类型。
 
-            t.Show(
+            toolTip.Show(
                "单击对焦，双击对焦加拍照",
                ctrl, x, y);
         }
@@ -566,7 +566,7 @@ namespace camera
         private void pictureBoxVideo_MouseLeave(object sender, EventArgs e)
         {
             Control ctrl = (Control)sender;
-            t.Hide(ctrl);
+            toolTip.Hide(ctrl);
         }
     }
 }
